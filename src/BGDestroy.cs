@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class BGDestroy : MonoBehaviour
+{
+    private float zDistance;
+
+    #region Unity Functions
+
+    void OnEnable()
+    {
+        GameManager.OnPlayerBallWin += IncreaseCount;
+    }
+
+    void OnDisable()
+    {
+        GameManager.OnPlayerBallWin -= IncreaseCount;
+    }
+    void Start()
+    {
+        zDistance = 0;
+    }
+
+	#endregion
+
+    #region Private Functions
+
+    /// <summary>
+    /// Runs on each win. The piece is removed once the camera is 16 or more units past it along z.
+    /// </summary>
+    private void IncreaseCount()
+    {
+        zDistance = Camera.main.transform.position.z - transform.position.z;
+
+        if (zDistance >= 16)
+        {
+            Destroy(gameObject);
+        }
+
+    }
+
+    #endregion
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// No behaviour, so adding this component changes nothing at runtime.
+/// </summary>
+public class HideInTizen : MonoBehaviour {
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class ThemeColors
+{
+    public Color colorLow;
+    public Color colorHigh;
+}
