@@ -382,6 +382,7 @@ public class UIControl : MonoBehaviour {
     public void RateThisGame()
     {
         Application.OpenURL("market://details?id=com.dallevan.castlehunter");
+        EncryptedPlayerPrefs.SetInt("RTD", 1);
         GameManager.LockRateButton();
     }
 

@@ -62,19 +62,13 @@ public class UnlockGiftButtons : MonoBehaviour {
 				}
 				break;
 		case Buttons.FACEBOOK:
-				if(EncryptedPlayerPrefs.GetInt("FSRD")==0){
+				if(EncryptedPlayerPrefs.GetInt("FSRD")==1){
 					Unlock("FSRD","FB_TM");	
-				}
-				else{
-					Lock ();
 				}
 				break;
 		case Buttons.TWITTER:
-				if(EncryptedPlayerPrefs.GetInt("TSRD")==0){
+				if(EncryptedPlayerPrefs.GetInt("TSRD")==1){
 					Unlock("TSRD","TW_TM");	
-				}
-				else{
-					Lock ();
 				}
 				break;	
 		}
