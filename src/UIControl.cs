@@ -100,6 +100,7 @@ public class UIControl : MonoBehaviour {
     {
         if (CannonMemory.canPlay)
         {
+            GameManager.GamePaused();
             // Freezing time also stalls scaled-time coroutines and physics. Audio is paused
             // separately below.
             Time.timeScale = 0;
@@ -107,7 +108,6 @@ public class UIControl : MonoBehaviour {
             startMenu.SetActive(false);
             loseWindow.SetActive(false);
             CannonMemory.canPlay = false;
-            GameManager.GamePaused();
         }
 
         // This runs whether or not the pause above ran.

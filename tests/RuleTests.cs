@@ -149,6 +149,16 @@ public class RuleTests
     }
 
     [Fact]
+    public void PauseDuringTheTutorialStillStopsTimeUntilResumed()
+    {
+        string[] shows = Game.Shows(new Game().Run(Game.Play, Game.Fire, "call UIControl.ButtonPauseGame", "wait 1", "show", "call UIControl.ButtonResumeFromPause", "show"));
+
+        Assert.Contains("Tutorial at", shows[0]);
+        Assert.Contains("time scale 0, audio paused True", shows[0]);
+        Assert.Contains("time scale 1, audio paused False", shows[1]);
+    }
+
+    [Fact]
     public void EscapeInPlayGoesHomeAndAtHomeAsksToQuit()
     {
         string[] shows = Game.Shows(new Game().Run(Game.Play, "key escape", "wait 0.1", "show", "key escape", "show"));
