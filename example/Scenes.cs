@@ -4,8 +4,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Builds the game's two scenes out of its own components, wired as the editor would: serialized
-/// fields set, toggles joined to their handlers, prefabs for what the scripts instantiate. Blank
-/// placeholders stand for art.
+/// fields set, toggles and the dropdown joined to their handlers, prefabs for what the scripts
+/// instantiate. Blank placeholders stand for art.
 /// </summary>
 static class Scenes
 {
@@ -180,12 +180,14 @@ static class Scenes
             new CastleThemes { castles = new[] { Castle("Castle Snow A", castleBlast), Castle("Castle Snow B", castleBlast) } }
         };
 
-        // Kept across loads by QuitOnEscape, with the quit dialog and the ads that count misses.
+        // Kept across loads by QuitOnEscape, with the quit dialog, the ads that count misses and the
+        // theme selector that remembers the last theme.
         // Made first, so it sees Escape before UIControl, as the copy kept from a first load does.
         var quit = Make("Quit On Escape");
         Add<QuitOnEscape>(quit, "anim", Add<Animator>(Make("Quit Dialog", quit)));
         Add<UAd>(quit);
         Add<AndroidInterstitial>(quit);
+        Add<ThemeSelector>(quit, "numberOfThemes", 2);
 
         var camera = Make("Main Camera", null, 0, 1, -2, "MainCamera");
         Add<Camera>(camera);
@@ -195,7 +197,6 @@ static class Scenes
         var manager = Make("Game Manager");
         Add<GameManager>(manager);
         Add<CannonMemory>(manager);
-        Add<ThemeSelector>(manager, "numberOfThemes", 2);
         Add<CannonInstantiator>(manager, "cannons", cannons);
         Add<CastleGenerator>(manager, "castleThemes", themes);
         Add<BGGenerator>(manager, "bgs", new[] { Background("Background Green"), Background("Background Snow") });
@@ -232,9 +233,9 @@ static class Scenes
         var quality = Make("Quality", settings);
         var qualityUI = quality.AddComponent<QualityUI>();
         EngineHost.SetField(qualityUI, "qualities", new[] { "Low", "Medium", "High" }.Select(q => Toggle(quality, "Quality " + q, t => qualityUI.ToggleQuality(t))).ToArray());
-        var dropdown = Make("Quality Dropdown", settings);
-        Add<Dropdown>(dropdown);
-        Add<QualityChooser>(dropdown);
+        var dropdown = Add<Dropdown>(Make("Quality Dropdown", settings));
+        var chooser = Add<QualityChooser>(dropdown.gameObject);
+        dropdown.onValueChanged.AddListener(value => chooser.ChangeQuality(dropdown));
         Add<ResolutionUIInit>(Make("Resolution", settings));
         var languageWindow = Make("Language Window", startMenu);
         var changeLanguage = languageWindow.AddComponent<ChangeLanguage>();
@@ -312,7 +313,11 @@ static class Scenes
         for (int i = 0; i < names.Length; i++)
         {
             var item = Make("Cannon Item " + i, list);
-            Add<ButtonTickTaka>(item, "buttonTick", Make("Tick", item), "buttonTaka", Make("Price", item), "cannonIndex", i);
+            // The free cannon is owned from the start: its item holds only the tick.
+            if (prices[i] == 0)
+                Make("Tick", item);
+            else
+                Add<ButtonTickTaka>(item, "buttonTick", Make("Tick", item), "buttonTaka", Make("Price", item), "cannonIndex", i);
         }
     }
 }

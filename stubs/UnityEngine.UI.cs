@@ -1,5 +1,6 @@
 // Stand-in of Unity's UI package (UnityEngine.UI): the components the game's scripts read and set.
-// Nothing is drawn; a Toggle runs its onValueChanged listeners when isOn changes, as Unity's does.
+// Nothing is drawn; a Toggle (Dropdown) runs its onValueChanged listeners when isOn (value) changes, as
+// Unity's does.
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -53,6 +54,24 @@ namespace UnityEngine.UI
 
     public class Dropdown : Behaviour
     {
-        public int value;
+        public class DropdownEvent : UnityEvent<int>
+        {
+        }
+
+        int selected;
+
+        public DropdownEvent onValueChanged = new DropdownEvent();
+
+        public int value
+        {
+            get { return selected; }
+            set
+            {
+                if (selected == value)
+                    return;
+                selected = value;
+                onValueChanged.Invoke(value);
+            }
+        }
     }
 }

@@ -60,7 +60,8 @@ public class JobTests
     {
         var game = new Game();
         string best = game.Run(Game.Play, Game.Win, Game.Miss, "show");
-        string[] plain = Game.Shows(game.Run(Game.Play, Game.Miss, "show", "call UIControl.ButtonRetry", "wait 1", "show"));
+        string[] plain = Game.Shows(game.Run(Game.Play, Game.Miss, "show", "call UIControl.ButtonRetry", "wait 1", "show",
+            Game.Miss, "call UIControl.ButtonRetry", "wait 1", "show"));
 
         Assert.Contains("Best Banner at (0.00, 220.00, 0.00) banner", best);
         Assert.Contains("Level Text at (0.00, 0.00, 0.00) \"1\"", best);
@@ -76,6 +77,7 @@ public class JobTests
         Assert.DoesNotContain("ShareMedia", plain[0]);
         Assert.Contains("Ground Snow(Clone)", plain[1]);
         Assert.Contains("Background Snow(Clone)", plain[1]);
+        Assert.Contains("Ground Green(Clone)", plain[2]);
     }
 
     [Fact]
@@ -178,7 +180,7 @@ public class JobTests
     {
         var game = new Game();
         string set = game.Run("wait 0.1", "set Music Toggle true", "set Effects Toggle true", "set Quality Medium true",
-            "set Quality Dropdown 2", "call QualityChooser.ChangeQuality Quality Dropdown", "show");
+            "set Quality Dropdown 2", "show");
         string restored = game.Run("wait 0.1", "show");
 
         Assert.Contains("quality 2", set);
@@ -256,6 +258,7 @@ public class JobTests
         Assert.Contains("scene Cannon Selection", "scene " + shows[0]);
         Assert.Contains("Badges at (0.00, 0.00, 0.00) \"30\"", shows[0]);
         Assert.Contains("Preview Old Faithful(Clone)", shows[0]);
+        Assert.Matches(@"Cannon Item 0 at .*\n +Tick at", shows[0]);
         Assert.Matches(@"Cannon Item 1 at .*\n +Tick at", shows[1]);
         Assert.Matches(@"Cannon Item 2 at .*\n +Tick at", shows[1]);
         Assert.Contains("Badges at (0.00, 0.00, 0.00) \"0\"", shows[1]);
