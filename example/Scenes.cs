@@ -99,7 +99,7 @@ static class Scenes
     {
         var cannon = Make(name, tag: "Player");
         var anim = Add<Animator>(cannon);
-        Add<Collider>(cannon).isTrigger = true;
+        Add<Collider>(cannon);
         var spawn = Make("Spawn Point", cannon, 0, 0.3f, 0.4f);
         spawn.transform.localRotation = Quaternion.Euler(-30, 0, 0);
         var shellFire = Make("Shell Fire", cannon);
@@ -191,7 +191,7 @@ static class Scenes
 
         var camera = Make("Main Camera", null, 0, 1, -2, "MainCamera");
         Add<Camera>(camera);
-        Add<Collider>(camera).isTrigger = true;
+        Add<Collider>(camera);
         Add<CamControl>(camera);
 
         var manager = Make("Game Manager");

@@ -114,25 +114,12 @@ public class GooglePlayManager : SA.Pattern.Singleton<GooglePlayManager>
 
 public enum GoogleGender
 {
-    Unknown,
-    Male,
-    Female
+    Male
 }
 
 public enum AndroidMonth
 {
-    JANUARY,
-    FEBRUARY,
-    MARCH,
-    APRIL,
-    MAY,
-    JUNE,
-    JULY,
-    AUGUST,
-    SEPTEMBER,
-    OCTOBER,
-    NOVEMBER,
-    DECEMBER
+    MARCH
 }
 
 public class AndroidAdMobController : SA.Pattern.Singleton<AndroidAdMobController>

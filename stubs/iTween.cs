@@ -1,7 +1,8 @@
 // Replacement for the iTween animation library, written from the game's calls: MoveTo, ScaleTo,
 // ColorTo and ShakePosition tween the object in scaled time, after the delay, with the ease given
-// (linear where none is). On completion "oncomplete" is sent with "oncompleteparams" to
-// "oncompletetarget", else to the tweened object, through SendMessage.
+// (linear where none is). A new tween replaces the running one of its kind on the object. On
+// completion "oncomplete" is sent with "oncompleteparams" to "oncompletetarget", else to the tweened
+// object, through SendMessage.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -51,6 +52,13 @@ public class iTween : MonoBehaviour
 
     static void Launch(GameObject target, Kind kind, Hashtable args)
     {
+        // A new tween replaces the running one of its kind on the object, which sends no oncomplete.
+        foreach (iTween other in target.GetComponents<iTween>())
+            if (other.kind == kind && other.running)
+            {
+                other.enabled = false;
+                Destroy(other);
+            }
         iTween tween = target.AddComponent<iTween>();
         tween.kind = kind;
         tween.args = args;

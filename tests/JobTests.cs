@@ -295,6 +295,7 @@ public class JobTests
         Assert.Contains("FPS at (0.00, 0.00, 0.00) \"50.00 FPS\"", shows[0]);
         Assert.Matches("Device Id at .* \"[0-9a-f]{16}\"", shows[0]);
         Assert.Contains("Windmill at (0.00, 0.00, 0.00) []\n", shows[1]);
+        Assert.Matches(@"Star \d at \(0.00, 0.00, 0.00\) scale \(0.[0-8]", shows[1]);
         foreach (string hidden in new[] { "Store Badge", "Tizen Store", "Desktop Hint", "Desktop Controller" })
             Assert.DoesNotContain(hidden, shows[1]);
         foreach (string shown in new[] { "Mac Menu", "Tizen Hidden", "Ad Banner", "In-App Notification", "Mobile Controller" })
