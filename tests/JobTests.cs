@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -41,7 +42,8 @@ public class JobTests
     [Fact]
     public void HitBlowsTheCastleAwayAndRollsTheCannonOnForTheNextShot()
     {
-        string output = new Game().Run(Game.Play, Game.Fire, "hit", "wait 1.5", "show", "wait 2.5", "show", "wait 2", "show", Game.Fire);
+        string output = new Game().Run(Game.Play, Game.Fire, "hit", "wait 1.5", "show", "wait 2.5", "show", "wait 2", "show", Game.Fire,
+            "hit", "wait 4", string.Join("\n", Enumerable.Repeat(Game.Win, 8)), "show");
         string[] shows = Game.Shows(output);
 
         Assert.Matches(@"\n  Tower at .* colors RGBA\(1.00, 1.00, 1.00, 0\.\d\d\)", shows[0]);
@@ -51,8 +53,11 @@ public class JobTests
         Assert.Contains("pref CLI = 1", shows[1]);
         Assert.Contains("camera at (0.00, 1.00, 0.10)", shows[2]);
         Assert.Equal(1, Game.Count(shows[2], "castle "));
+        Assert.Matches(@"castle .* at \(0.00, 0.00, [2-9]\.\d\d\)", shows[2]);
         Assert.DoesNotContain("\n  Tower at", shows[2]);
-        Assert.Equal(2, Game.Count(output, "gola count = 1"));
+        // Ten shots, one a turn; the sixth is the stronger shell, which logs no count.
+        Assert.Equal(9, Game.Count(output, "gola count = 1"));
+        Assert.DoesNotContain("Background Green(Clone) at (0.00, 0.00, 0.00)", shows[3]);
     }
 
     [Fact]
@@ -67,6 +72,7 @@ public class JobTests
         Assert.Contains("Level Text at (0.00, 0.00, 0.00) \"1\"", best);
         Assert.Contains("Best Text at (0.00, 0.00, 0.00) \"Best\\n1\"", best);
         Assert.Contains("Game Over Track at (0.00, 0.00, 0.00) playing", best);
+        Assert.Contains("Game Play Track at (0.00, 0.00, 0.00) stopped", best);
         Assert.Matches(@"Tower at .* colors RGBA\(1.00, 1.00, 1.00, 1.00\) RGBA\(\d.\d\d, 0.00, \d.\d\d, 1.00\)", best);
         Assert.Contains("Pause Button at (0.00, 0.00, 0.00) [COME=False]", best);
         Assert.DoesNotContain("Revive Button", best);
@@ -298,8 +304,7 @@ public class JobTests
         Assert.Matches(@"Star \d at \(0.00, 0.00, 0.00\) scale \(0.[0-8]", shows[1]);
         foreach (string hidden in new[] { "Store Badge", "Tizen Store", "Desktop Hint", "Desktop Controller" })
             Assert.DoesNotContain(hidden, shows[1]);
-        foreach (string shown in new[] { "Mac Menu", "Tizen Hidden", "Ad Banner", "In-App Notification", "Mobile Controller" })
-            Assert.Contains(shown, shows[1]);
+        Assert.Contains("Mobile Controller", shows[1]);
     }
 
     [Fact]

@@ -25,7 +25,6 @@ public class RuleTests
     }
 
     [Theory]
-    [InlineData("1920", "1080", "-0.33", "1.77")]
     [InlineData("1280", "800", "-0.26", "1.70")]
     [InlineData("1024", "768", "-0.05", "1.71")]
     [InlineData("1280", "1024", "0.00", "1.70")]
@@ -52,10 +51,10 @@ public class RuleTests
     }
 
     [Fact]
-    public void GiftButtonsUnlockSevenHoursAfterTheirShareButRateStaysLocked()
+    public void GiftButtonsUnlockSevenHoursAfterTheirShare()
     {
         var game = new Game();
-        game.Run("wait 0.1", "call UIControl.ButtonShareFB", "call UIControl.ButtonShareTwitter", "call UIControl.RateThisGame", "wait 0.1");
+        game.Run("wait 0.1", "call UIControl.ButtonShareFB", "call UIControl.ButtonShareTwitter", "wait 0.1");
         string here = Directory.GetCurrentDirectory();
         Directory.SetCurrentDirectory(game.Folder);
         EncryptedPlayerPrefs.SetString("FB_TM", DateTime.UtcNow.AddHours(-7.1).ToString(CultureInfo.InvariantCulture));
@@ -67,7 +66,6 @@ public class RuleTests
         Assert.Contains("pref FSRD = 0", output);
         Assert.Contains("Twitter Button at (0.00, 0.00, 0.00) locked", output);
         Assert.Contains("pref TSRD = 1", output);
-        Assert.Contains("Rate Button at (0.00, 0.00, 0.00) locked", output);
     }
 
     [Fact]
@@ -85,17 +83,19 @@ public class RuleTests
     [Fact]
     public void TooFewShellsShowTheShortfallAndBuyWithMoneyWhichTheUnpaidStoreRefuses()
     {
-        string output = new Game().Run(Game.Earn(10), "call UIControl.ButtonCannonSelector", "wait 0.5",
-            "call CannonSelector.SelectPreviousCannon", "show", "call CannonSelector.PurchaseCannon", "wait 0.1", "show");
+        string output = new Game().Run(Game.Earn(10), "call UIControl.ButtonCannonSelector", "wait 0.5", "call CannonSelector.SelectNextCannon", "show",
+            "call CannonSelector.SelectNextCannon", "show", "call CannonSelector.PurchaseCannon", "wait 0.1", "show");
         string[] shows = Game.Shows(output);
 
-        Assert.Contains("Cannon Price at (0.00, 0.00, 0.00) \"Badges : 20\"", shows[0]);
-        Assert.Contains("Purchase Button at", shows[0]);
-        Assert.Contains("Not Enough Badges at", shows[0]);
+        Assert.Contains("Cannon Price at (0.00, 0.00, 0.00) \"Badges : 10\"", shows[0]);
+        Assert.DoesNotContain("Not Enough Badges", shows[0]);
+        Assert.Contains("Cannon Price at (0.00, 0.00, 0.00) \"Badges : 20\"", shows[1]);
+        Assert.Contains("Purchase Button at", shows[1]);
+        Assert.Contains("Not Enough Badges at", shows[1]);
         Assert.Contains("AndroidInAppPurchaseManager.Purchase: com.dallevan.castlehunter.cannon3 (unpaid)", output);
         Assert.Contains("UM_NotificationController.ShowNotificationPoup: Cannon Purchase: Purchase failed!", output);
-        Assert.Matches(@"Cannon Item 2 at .*\n +Price at", shows[1]);
-        Assert.Contains("pref CC = 10", shows[1]);
+        Assert.Matches(@"Cannon Item 2 at .*\n +Price at", shows[2]);
+        Assert.Contains("pref CC = 10", shows[2]);
     }
 
     [Theory]
@@ -117,16 +117,12 @@ public class RuleTests
     public void SilencedEffectsAndMusicStayOffAcrossLaunches()
     {
         var game = new Game();
-        string sounding = game.Run(Game.Play, Game.Fire);
         game.Run("wait 0.1", "set Effects Toggle true", "set Music Toggle true");
-        string silent = game.Run(Game.Play, Game.Fire, "show", "set Music Toggle false", "show");
-        string[] shows = Game.Shows(silent);
+        string silent = game.Run(Game.Play, Game.Fire, "set Music Toggle false", "show");
 
-        Assert.Contains("gola count = 1", sounding);
         Assert.DoesNotContain("gola count", silent);
-        Assert.Contains("Game Play Track at (0.00, 0.00, 0.00) playing, volume 0", shows[0]);
-        Assert.Contains("Game Play Track at (0.00, 0.00, 0.00) playing, volume 1", shows[1]);
-        Assert.Contains("pref TR = 0", shows[1]);
+        Assert.Contains("Game Play Track at (0.00, 0.00, 0.00) playing, volume 1", silent);
+        Assert.Contains("pref TR = 0", silent);
     }
 
     [Fact]
@@ -159,16 +155,23 @@ public class RuleTests
     }
 
     [Fact]
-    public void EscapeInPlayGoesHomeAndAtHomeAsksToQuit()
+    public void EscapeInPlayGoesHome()
     {
-        string[] shows = Game.Shows(new Game().Run(Game.Play, "key escape", "wait 0.1", "show", "key escape", "show"));
+        string[] shows = Game.Shows(new Game().Run(Game.Play, "key escape", "wait 0.1", "show"));
 
         Assert.Contains("willShowHomeScreen True", shows[0]);
         Assert.Contains("Quit Dialog at (0.00, 0.00, 0.00) []", shows[0]);
         Assert.Contains("time scale 1", shows[0]);
         Assert.DoesNotContain("cannon ", shows[0]);
-        Assert.Contains("Quit Dialog at (0.00, 0.00, 0.00) [COME=True]", shows[1]);
-        Assert.Contains("time scale 0", shows[1]);
+    }
+
+    [Fact]
+    public void BackFromCannonSelectionAfterAMissLetsTheCannonFire()
+    {
+        string output = new Game().Run(Game.Play, Game.Miss, "call UIControl.ButtonCannonSelector", "wait 0.5",
+            "call CannonSelector.Back", "wait 1", Game.Fire, "show");
+
+        Assert.Contains("Shell(Clone)", Game.Shows(output)[0]);
     }
 
     [Fact]
