@@ -1,8 +1,9 @@
 // Replacement for the iTween animation library, written from the game's calls: MoveTo, ScaleTo,
 // ColorTo and ShakePosition tween the object in scaled time, after the delay, with the ease given
-// (linear where none is). A new tween replaces the running one of its kind on the object. On
-// completion "oncomplete" is sent with "oncompleteparams" to "oncompletetarget", else to the tweened
-// object, through SendMessage.
+// (linear where none is). A new tween replaces the running one of its kind on the object; one the
+// same as a tween of its kind still there (same arguments, value by value) is dropped, and that tween
+// runs on to its end. On completion "oncomplete" is sent with "oncompleteparams" to
+// "oncompletetarget", else to the tweened object, through SendMessage.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -52,6 +53,10 @@ public class iTween : MonoBehaviour
 
     static void Launch(GameObject target, Kind kind, Hashtable args)
     {
+        // One the same as a tween of its kind still there is dropped: that one runs on to its oncomplete.
+        foreach (iTween other in target.GetComponents<iTween>())
+            if (other.kind == kind && other.enabled && Same(other.args, args))
+                return;
         // A new tween replaces the running one of its kind on the object, which sends no oncomplete.
         foreach (iTween other in target.GetComponents<iTween>())
             if (other.kind == kind && other.running)
@@ -65,6 +70,16 @@ public class iTween : MonoBehaviour
         tween.time = args.Contains("time") ? Convert.ToSingle(args["time"]) : 1f;
         tween.delay = args.Contains("delay") ? Convert.ToSingle(args["delay"]) : 0f;
         tween.ease = args.Contains("easetype") ? (EaseType)args["easetype"] : EaseType.linear;
+    }
+
+    static bool Same(Hashtable a, Hashtable b)
+    {
+        if (a.Count != b.Count)
+            return false;
+        foreach (DictionaryEntry entry in a)
+            if (!b.Contains(entry.Key) || !Equals(entry.Value, b[entry.Key]))
+                return false;
+        return true;
     }
 
     bool Local { get { return args.Contains("islocal") && (bool)args["islocal"]; } }

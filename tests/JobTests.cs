@@ -292,7 +292,8 @@ public class JobTests
     [Fact]
     public void EffectsRunAndPlatformPartsHideOrShow()
     {
-        string[] shows = Game.Shows(new Game().Run("call CloudGenerator.StartGeneratingCloud 0", "wait 1.5", "show", "wait 4", "show"));
+        string twinkle = string.Join("\n", Enumerable.Repeat("wait 0.25\nshow", 16));
+        string[] shows = Game.Shows(new Game().Run("call CloudGenerator.StartGeneratingCloud 0", "wait 1.5", "show", "wait 4.5", "show", twinkle));
 
         Assert.Matches(@"Star \d at \(0.00, 0.00, 0.00\) scale \(0.[789]", shows[0]);
         Assert.Contains("Windmill at (0.00, 0.00, 0.00) [] disabled", shows[0]);
@@ -301,7 +302,12 @@ public class JobTests
         Assert.Contains("FPS at (0.00, 0.00, 0.00) \"50.00 FPS\"", shows[0]);
         Assert.Matches("Device Id at .* \"[0-9a-f]{16}\"", shows[0]);
         Assert.Contains("Windmill at (0.00, 0.00, 0.00) []\n", shows[1]);
-        Assert.Matches(@"Star \d at \(0.00, 0.00, 0.00\) scale \(0.[0-8]", shows[1]);
+        // From 6 to 10 s each star shrinks below 0.8 and grows back above 0.9.
+        for (int star = 1; star <= 3; star++)
+        {
+            Assert.Contains(shows.Skip(1), show => Regex.IsMatch(show, $@"Star {star} at .* scale \(0\.[0-7]"));
+            Assert.Contains(shows.Skip(1), show => Regex.IsMatch(show, $@"Star {star} at .* scale \((0\.9[1-9]|1\.)"));
+        }
         foreach (string hidden in new[] { "Store Badge", "Tizen Store", "Desktop Hint", "Desktop Controller" })
             Assert.DoesNotContain(hidden, shows[1]);
         Assert.Contains("Mobile Controller", shows[1]);
