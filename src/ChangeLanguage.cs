@@ -21,14 +21,14 @@ public class ChangeLanguage : MonoBehaviour
 		//System language detects only once while game is launched first time
 		if (EncryptedPlayerPrefs.GetInt ("IFT") == 0)//if first time
 		{
-			// Only exact culture names match, so "fr-CA" is not matched to "fr-FR" and English is
-			// chosen instead.
+			// A code with a region must match the culture name exactly, so "fr-CA" is not matched to
+			// "fr-FR" and English is chosen instead; a bare code such as "de" matches its language.
 			string language = Thread.CurrentThread.CurrentCulture.Name;
 			bool isFound = false;
 			Debug.Log (language);
 			for (int i = 0; i < languages.Length; i++)
 			{
-				if (languages [i] == language)
+				if (languages [i] == language || languages [i] == Thread.CurrentThread.CurrentCulture.TwoLetterISOLanguageName)
 				{
 					// Switching a toggle on triggers ToggleLanguage through the UI, which applies
 					// and saves the language.

@@ -14,6 +14,7 @@ public class boforceColor : MonoBehaviour {
 		GameManager.OnPlayerBallOut -= new GameManager.PlayerBallEvent(ChangeColor);
 	}
 	void ChangeColor() {
+		StopAllCoroutines();
 		MeshRenderer[] rens=GetComponentsInChildren<MeshRenderer>();
 		foreach (MeshRenderer ren in rens) {
 			StartCoroutine(ColorLerp(ren));

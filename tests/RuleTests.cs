@@ -101,7 +101,8 @@ public class RuleTests
     [Theory]
     [InlineData("fr_FR.UTF-8", "2", "Meilleur")]
     [InlineData("fr_CA.UTF-8", "1", "Best")]
-    public void FirstLaunchFollowsAnExactCultureAndLaterLaunchesTheSavedChoice(string culture, string index, string best)
+    [InlineData("nl_NL.UTF-8", "11", "Beste")]
+    public void FirstLaunchFollowsTheSystemCultureAndLaterLaunchesTheSavedChoice(string culture, string index, string best)
     {
         var game = new Game { Language = culture };
         string first = game.Run("wait 0.1", "show");
