@@ -47,7 +47,7 @@ public class CannonBallHitCheck : MonoBehaviour
     {
         Renderer ren = GetComponentInChildren<Renderer>();
         // Collisions while the ball is off-screen are ignored entirely.
-        if ((ren.isVisible))
+        if (ren.isVisible)
         {
             transform.SetParent(null);
             switch (col.gameObject.tag)

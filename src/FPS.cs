@@ -29,8 +29,7 @@ public class FPS : MonoBehaviour
 		if (timeleft <= 0.0)
 		{
 			float fps = accum / frames;
-			string format = string.Format("{0:F2} FPS", fps);
-			textFPS.text = format;
+			textFPS.text = string.Format("{0:F2} FPS", fps);
 
 			// Under 10 red, 10 to under 30 yellow, 30 and up green.
 			if (fps < 10)

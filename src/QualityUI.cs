@@ -10,7 +10,7 @@ public class QualityUI : MonoBehaviour {
 	void Start()
 	{
 		if (EncryptedPlayerPrefs.GetInt ("IFT") == 0) {//first  time
-			selectedQuality = (int)QualitySettings.GetQualityLevel ();
+			selectedQuality = QualitySettings.GetQualityLevel ();
 		} else {
 			selectedQuality = EncryptedPlayerPrefs.GetInt ("SELECTED_QUALITY");
 		}

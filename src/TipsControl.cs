@@ -48,7 +48,7 @@ public class TipsControl : MonoBehaviour
             StartCoroutine(ITip(cg));
     }
 
-    System.Collections.IEnumerator ITip(GameObject cg)
+    IEnumerator ITip(GameObject cg)
     {
         tipBG.SetActive(true);
         tipText.text = string.Empty;
