@@ -8,12 +8,12 @@ public class BGDestroy : MonoBehaviour
 
     void OnEnable()
     {
-        GameManager.OnPlayerBallWin += IncreaseCount;
+        GameManager.OnPlayerBallWin += DestroyIfPassed;
     }
 
     void OnDisable()
     {
-        GameManager.OnPlayerBallWin -= IncreaseCount;
+        GameManager.OnPlayerBallWin -= DestroyIfPassed;
     }
     void Start()
     {
@@ -27,7 +27,7 @@ public class BGDestroy : MonoBehaviour
     /// <summary>
     /// Runs on each win. The piece is removed once the camera is 16 or more units past it along z.
     /// </summary>
-    private void IncreaseCount()
+    private void DestroyIfPassed()
     {
         zDistance = Camera.main.transform.position.z - transform.position.z;
 
